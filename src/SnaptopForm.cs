@@ -263,7 +263,7 @@ public class SnaptopForm : Form{
         filename = filename.Replace("/", "-");
         filename = filename.Replace(
           DateTime.Now.Year.ToString(), DateTime.Now.Year.ToString().Substring(2));
-        string strPath = GetTempDir() + "\\" + filename + ".png";
+        string strPath = Path.Combine(GetTempDir(), filename + ".png");
         char[] ar;
         char c;
 
@@ -396,7 +396,7 @@ public class SnaptopForm : Form{
       strFilename = strFilename.Replace("/", "-");
       strFilename = strFilename.Replace(
         DateTime.Now.Year.ToString(), DateTime.Now.Year.ToString().Substring(2));
-      string strPath = GetTempDir() + "\\" + strFilename + ".png";
+      string strPath = Path.Combine(GetTempDir(), strFilename + ".png");
       char[] ar;
       char c;
 
@@ -416,7 +416,12 @@ public class SnaptopForm : Form{
       // create temporary bitmap to file
       capture.Save(strPath, ImageFormat.Png);
 
-      System.Diagnostics.Process.Start(strPath);
+      if(Environment.OSVersion.Platform == PlatformID.Unix) {
+        // Mono opens a document only through the desktop's opener
+        System.Diagnostics.Process.Start("xdg-open", "\"" + strPath + "\"");
+      } else {
+        System.Diagnostics.Process.Start(strPath);
+      }
     } catch (Exception ex) {
       MessageBox.Show(
         ex.Message,
@@ -714,6 +719,8 @@ public class SnaptopForm : Form{
   protected override void Dispose(bool disposing) {
       if (disposing && (components != null)) {
           components.Dispose();
+          // Mono's NotifyIcon(IContainer) stays out of the container
+          notifyIcon1.Dispose();
       }
       base.Dispose(disposing);
   }

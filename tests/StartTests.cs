@@ -1,0 +1,91 @@
+using System;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Sydavex.Snaptop.Properties;
+
+namespace Sydavex.Snaptop.Tests
+{
+    [TestFixture]
+    public class StartTests
+    {
+        [SetUp]
+        public void ResetSettings()
+        {
+            Settings.Default.Reset();
+            StartupApp.RemoveStartupApp();
+        }
+
+        [Test]
+        public void FirstStartRegistersTheProgramAndLaterStartsDoNot()
+        {
+            using (SnaptopForm form = new SnaptopForm())
+            {
+                form.Show();
+                Assert.IsTrue(Ui.WaitFor(() => !Settings.Default.FirstRun, 5000));
+                Assert.IsTrue(StartupApp.IsStartupApp());
+                Assert.IsTrue(Ui.Get<NotifyIcon>(form, "notifyIcon1").Visible);
+                Assert.IsFalse(form.Visible);
+            }
+            StartupApp.RemoveStartupApp();
+            Settings.Default.Reload();
+            Assert.IsFalse(Settings.Default.FirstRun, "FirstRun was not saved");
+            using (SnaptopForm form = new SnaptopForm())
+            {
+                form.Show();
+                Ui.WaitFor(() => !form.Visible, 5000);
+                Assert.IsFalse(StartupApp.IsStartupApp());
+            }
+        }
+
+        [Test]
+        public void StartupAppSetsChecksAndRemovesTheRunValue()
+        {
+            Assert.IsFalse(StartupApp.IsStartupApp());
+            Assert.IsTrue(StartupApp.SetStartupApp());
+            Assert.IsTrue(StartupApp.IsStartupApp());
+            StartupApp.RemoveStartupApp();
+            Assert.IsFalse(StartupApp.IsStartupApp());
+        }
+
+        [Test]
+        public void PasswordIsStoredEncryptedAndReadBack()
+        {
+            SymmetricCryptography<TripleDESCryptoServiceProvider> sc =
+                new SymmetricCryptography<TripleDESCryptoServiceProvider>(
+                    Program.CryptoKey, Program.CryptoIV);
+            string stored = sc.Encrypt("geheim wört");
+            Assert.AreNotEqual("geheim wört", stored);
+            Assert.AreEqual("geheim wört", sc.Decrypt(stored));
+        }
+
+        [Test]
+        public void AboutShowsTheAssemblyData()
+        {
+            using (SnaptopForm form = new SnaptopForm())
+            {
+                string text = null;
+                Ui.Answering<AboutBox>(about =>
+                {
+                    foreach (Control c in about.Controls) text += c.Text + "\n";
+                    about.Close();
+                }, () => Ui.Get<ToolStripMenuItem>(form, "aboutToolStripMenuItem").PerformClick());
+                StringAssert.Contains("Version 1.0.0.0", text);
+                StringAssert.Contains("Sydavex", text);
+                StringAssert.Contains("Copyright", text);
+                StringAssert.Contains("screenshots", text);
+            }
+        }
+
+        [Test]
+        public void ExitClosesTheProgramAndRemovesTheIcon()
+        {
+            SnaptopForm form = new SnaptopForm();
+            form.Show();
+            NotifyIcon icon = Ui.Get<NotifyIcon>(form, "notifyIcon1");
+            Ui.Get<ToolStripMenuItem>(form, "exitToolStripMenuItem").PerformClick();
+            Assert.IsTrue(form.IsDisposed);
+            Assert.IsFalse(Ui.Get<bool>(icon, "systray_active"), "the icon is still in the tray");
+        }
+    }
+}
