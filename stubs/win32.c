@@ -37,7 +37,7 @@ void *GetSystemMenu(void *hwnd, int revert) { return hwnd; }
 int DeleteMenu(void *menu, int position, int flags) { return 1; }
 
 /* The top-level window that has the input focus; where focus follows the
- * pointer, the one under the pointer. */
+ * pointer, the one under the pointer; else, as Windows does, the desktop. */
 void *GetForegroundWindow(void)
 {
     Display *d = shared_display();
@@ -53,7 +53,7 @@ void *GetForegroundWindow(void)
     if (focus == PointerRoot || focus == None || focus == root) {
         if (!XQueryPointer(d, root, &root, &focus, &rx, &ry, &wx, &wy, &mask)
             || focus == None)
-            return NULL;
+            return (void *)root;
     }
     for (;;) {
         if (!XQueryTree(d, focus, &root, &parent, &children, &n))

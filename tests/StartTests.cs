@@ -7,15 +7,8 @@ using Sydavex.Snaptop.Properties;
 namespace Sydavex.Snaptop.Tests
 {
     [TestFixture]
-    public class StartTests
+    public class StartTests : Fixture
     {
-        [SetUp]
-        public void ResetSettings()
-        {
-            Settings.Default.Reset();
-            StartupApp.RemoveStartupApp();
-        }
-
         [Test]
         public void FirstStartRegistersTheProgramAndLaterStartsDoNot()
         {

@@ -27,12 +27,17 @@ namespace Sydavex.Snaptop.Tests
 
         public static T Get<T>(object target, string field)
         {
-            return (T)target.GetType().GetField(field, Any).GetValue(target);
+            Type type = target.GetType();
+            while (type.GetField(field, Any) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(field, Any).GetValue(target);
         }
 
         /// <summary>
-        ///  Runs action; the first form of type T that it shows is handed to answer,
-        ///  which must close it.
+        ///  Runs action; the first modal form of type T that it shows is handed
+        ///  to answer, which must close it.
         /// </summary>
         public static void Answering<T>(Action<T> answer, Action action) where T : Form
         {
@@ -44,7 +49,7 @@ namespace Sydavex.Snaptop.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T && form.Visible)
+                    if (form is T && form.Visible && form.Modal)
                     {
                         timer.Stop();
                         shown = true;
@@ -59,6 +64,18 @@ namespace Sydavex.Snaptop.Tests
             finally { timer.Dispose(); }
             if (failure != null) throw failure;
             Assert.IsTrue(shown, typeof(T).Name + " was not shown");
+        }
+
+        /// <summary>Clicks a button of a form, or of a common dialog.</summary>
+        public static void Click(object owner, string button)
+        {
+            Get<Button>(owner, button).PerformClick();
+        }
+
+        /// <summary>Runs a program, such as xdotool, to its end.</summary>
+        public static void Run(string program, string arguments)
+        {
+            System.Diagnostics.Process.Start(program, arguments).WaitForExit();
         }
 
         /// <summary>Pumps messages until done holds or the time is up.</summary>
