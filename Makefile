@@ -8,6 +8,6 @@ build: bin/libwin32stub.so
 
 test: build
 	cd bin && HOME=$$(mktemp -d) MONO_IOMAP=all $(if $(DISPLAY),,xvfb-run -a -s "-screen 0 1024x768x24") \
-	  nunit-console -nologo -noshadow Snaptop.Tests.dll
+	  timeout 900 nunit-console -nologo -noshadow Snaptop.Tests.dll
 
 .PHONY: build test

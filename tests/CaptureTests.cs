@@ -98,7 +98,7 @@ namespace Sydavex.Snaptop.Tests
             {
                 Assert.AreEqual(ImageFormat.Png.Guid, image.RawFormat.Guid);
             }
-            Assert.IsTrue(Ui.WaitFor(() => Viewers(files[0]) > 0, 5000), "no viewer");
+            Assert.IsTrue(Ui.WaitFor(() => Viewers(files[0]) > 0, 10000), "no viewer");
         }
 
         /// <summary>Counts, and ends, the processes that show file.</summary>

@@ -41,6 +41,17 @@ namespace Sydavex.Snaptop.Tests
         /// </summary>
         public static void Answering<T>(Action<T> answer, Action action) where T : Form
         {
+            Answering(form => form is T, form => answer((T)form), action, typeof(T).Name);
+        }
+
+        /// <summary>Answers the first message box that action shows.</summary>
+        public static void AnsweringBox(Action<Form> answer, Action action)
+        {
+            Answering(form => form.GetType().Name == "MessageBoxForm", answer, action, "MessageBox");
+        }
+
+        static void Answering(Func<Form, bool> match, Action<Form> answer, Action action, string what)
+        {
             bool shown = false;
             Exception failure = null;
             Timer timer = new Timer();
@@ -49,11 +60,11 @@ namespace Sydavex.Snaptop.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T && form.Visible && form.Modal)
+                    if (form.Visible && form.Modal && match(form))
                     {
                         timer.Stop();
                         shown = true;
-                        try { answer((T)form); }
+                        try { answer(form); }
                         catch (Exception e) { failure = e; form.Close(); }
                         return;
                     }
@@ -63,7 +74,7 @@ namespace Sydavex.Snaptop.Tests
             try { action(); }
             finally { timer.Dispose(); }
             if (failure != null) throw failure;
-            Assert.IsTrue(shown, typeof(T).Name + " was not shown");
+            Assert.IsTrue(shown, what + " was not shown");
         }
 
         /// <summary>Clicks a button of a form, or of a common dialog.</summary>
