@@ -204,8 +204,8 @@ namespace Sydavex.Snaptop.Tests
                     while ((line = reader.ReadLine()) != null && said.Length < 1000)
                     {
                         lock (said) said.AppendLine(line);
-                        if (line.StartsWith("EHLO")) writer.Write("250-localhost\r\n250 AUTH LOGIN PLAIN\r\n");
-                        else if (line.StartsWith("AUTH LOGIN") || said.ToString().Contains("AUTH LOGIN") && !line.StartsWith("AUTH PLAIN") && CountLines(said) < 4) writer.Write("334 \r\n");
+                        if (line.StartsWith("EHLO")) writer.Write("250-localhost\r\n250 AUTH LOGIN\r\n");
+                        else if (!line.StartsWith("STARTTLS") && said.ToString().Split('\n').Length < 5) writer.Write("334 \r\n");
                         else { writer.Write("535 no\r\n"); break; }
                     }
                 }
@@ -216,11 +216,6 @@ namespace Sydavex.Snaptop.Tests
             listener.Stop();
             Assert.IsTrue(ended, "no error balloon");
             lock (said) return said.ToString();
-        }
-
-        static int CountLines(StringBuilder text)
-        {
-            return text.ToString().Split('\n').Length - 1;
         }
 
         [Test]

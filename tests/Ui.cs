@@ -93,8 +93,9 @@ namespace Sydavex.Snaptop.Tests
         public static bool WaitFor(Func<bool> done, int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (!done() && DateTime.Now < end)
+            while (DateTime.Now < end)
             {
+                if (done()) return true;
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
