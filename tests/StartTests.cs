@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Security.Cryptography;
+using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Sydavex.Snaptop.Properties;
@@ -28,6 +30,36 @@ namespace Sydavex.Snaptop.Tests
                 form.Show();
                 Ui.WaitFor(() => !form.Visible, 5000);
                 Assert.IsFalse(StartupApp.IsStartupApp());
+            }
+        }
+
+        [Test]
+        public void StartAppliesTheDutchOrGermanCulture()
+        {
+            string[] cultures = { "nl-NL", "de-DE" };
+            string[] menu = { "&Opslaan...", "&Speichern..." };
+            string[] question = { "Wat wilt u met de schermafdruk doen?", "Was möchten Sie mit dem Bildschirmfoto tun?" };
+            string[] sent = { "De schermafdruk is verstuurd.", "Das Bildschirmfoto wurde gesendet." };
+            CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                for (int i = 0; i < cultures.Length; i++)
+                {
+                    Settings.Default.Culture = cultures[i];
+                    using (SnaptopForm form = new SnaptopForm())
+                    using (ChoiceForm choice = new ChoiceForm())
+                    {
+                        Assert.AreEqual(menu[i], Ui.Get<ToolStripMenuItem>(form, "saveToolStripMenuItem").Text);
+                        Assert.AreEqual(question[i], Ui.Get<Label>(choice, "questionLabel").Text);
+                        Assert.AreEqual(sent[i], Resources.ScreenshotSent);
+                        Ui.Get<System.ComponentModel.Component>(form, "globalEventProvider1").Dispose();
+                    }
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = before;
+                Thread.CurrentThread.CurrentUICulture = before;
             }
         }
 
