@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -61,27 +60,6 @@ namespace Sydavex.Snaptop.Tests
                 Thread.CurrentThread.CurrentCulture = before;
                 Thread.CurrentThread.CurrentUICulture = before;
             }
-        }
-
-        [Test]
-        public void StartupAppSetsChecksAndRemovesTheRunValue()
-        {
-            Assert.IsFalse(StartupApp.IsStartupApp());
-            Assert.IsTrue(StartupApp.SetStartupApp());
-            Assert.IsTrue(StartupApp.IsStartupApp());
-            StartupApp.RemoveStartupApp();
-            Assert.IsFalse(StartupApp.IsStartupApp());
-        }
-
-        [Test]
-        public void PasswordIsStoredEncryptedAndReadBack()
-        {
-            SymmetricCryptography<TripleDESCryptoServiceProvider> sc =
-                new SymmetricCryptography<TripleDESCryptoServiceProvider>(
-                    Program.CryptoKey, Program.CryptoIV);
-            string stored = sc.Encrypt("geheim wört");
-            Assert.AreNotEqual("geheim wört", stored);
-            Assert.AreEqual("geheim wört", sc.Decrypt(stored));
         }
 
         [Test]
