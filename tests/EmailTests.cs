@@ -26,7 +26,6 @@ namespace Sydavex.Snaptop.Tests
             Settings.Default.MailServer = "localhost";
             snaptop = new SnaptopForm();
             received.Length = 0;
-            CloseBalloons();
         }
 
         [TearDown]
@@ -59,26 +58,6 @@ namespace Sydavex.Snaptop.Tests
             Ui.Get<ToolStripMenuItem>(snaptop, "mailToolStripMenuItem").PerformClick();
         }
 
-        static string Balloon()
-        {
-            foreach (Form form in Application.OpenForms)
-            {
-                if (form.GetType().Name == "BalloonWindow" && form.Visible) return form.Text;
-            }
-            return null;
-        }
-
-        static void CloseBalloons()
-        {
-            while (Balloon() != null)
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.GetType().Name == "BalloonWindow" && form.Visible) { form.Close(); break; }
-                }
-            }
-        }
-
         /// <summary>The text of the message that aiosmtpd printed, decoded.</summary>
         static string Body(string message)
         {
@@ -94,7 +73,7 @@ namespace Sydavex.Snaptop.Tests
             using (Process server = StartServer())
             {
                 Mail();
-                Assert.IsTrue(Ui.WaitFor(() => Balloon() == Resources.ScreenshotSent, 15000), "no sent balloon");
+                Assert.IsTrue(Ui.WaitFor(() => Ui.Balloon() == Resources.ScreenshotSent, 15000), "no sent balloon");
                 server.Kill();
             }
             string message = Received();
@@ -151,7 +130,7 @@ namespace Sydavex.Snaptop.Tests
                     Ui.Get<TextBox>(form, "messageTextBox").Text = "Look at this";
                     Ui.Click(form, "okButton");
                 }, Mail);
-                Assert.IsTrue(Ui.WaitFor(() => Balloon() == Resources.ScreenshotSent, 15000), "no sent balloon");
+                Assert.IsTrue(Ui.WaitFor(() => Ui.Balloon() == Resources.ScreenshotSent, 15000), "no sent balloon");
                 server.Kill();
             }
             string message = Received();
@@ -178,7 +157,7 @@ namespace Sydavex.Snaptop.Tests
                 }, Mail));
                 StringAssert.Contains("you@example.org", announced);
                 Ui.Answering<AnnounceForm>(form => Ui.Click(form, "okButton"), Mail);
-                Assert.IsTrue(Ui.WaitFor(() => Balloon() == Resources.ScreenshotSent, 15000), "no sent balloon");
+                Assert.IsTrue(Ui.WaitFor(() => Ui.Balloon() == Resources.ScreenshotSent, 15000), "no sent balloon");
                 server.Kill();
             }
             Assert.AreEqual(1, Received().Split(new[] { "MESSAGE FOLLOWS" }, StringSplitOptions.None).Length - 1);
@@ -210,9 +189,9 @@ namespace Sydavex.Snaptop.Tests
                     }
                 }
             }, null);
-            CloseBalloons();
+            Ui.CloseBalloons();
             send();
-            bool ended = Ui.WaitFor(() => Balloon() != null, 15000);
+            bool ended = Ui.WaitFor(() => Ui.Balloon() != null, 15000);
             listener.Stop();
             Assert.IsTrue(ended, "no error balloon");
             lock (said) return said.ToString();
@@ -227,7 +206,7 @@ namespace Sydavex.Snaptop.Tests
                 Program.CryptoKey, Program.CryptoIV).Encrypt("geheim");
             string said = Converse(25, Mail);
             StringAssert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("geheim")).TrimEnd('='), said);
-            StringAssert.Contains("Exception", Balloon());
+            StringAssert.Contains("Exception", Ui.Balloon());
             Settings.Default.UseSSL = true;
             StringAssert.StartsWith("EHLO", Converse(587, Mail));
         }

@@ -16,6 +16,7 @@ namespace Sydavex.Snaptop.Tests
         [SetUp]
         public void ResetSettings()
         {
+            Ui.CloseBalloons();
             Settings.Default.Reset();
             StartupApp.RemoveStartupApp();
             cache = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());

@@ -18,6 +18,7 @@ namespace Sydavex.Snaptop.Tests
                 form.Show();
                 Assert.IsTrue(Ui.WaitFor(() => !Settings.Default.FirstRun, 5000));
                 Assert.IsTrue(StartupApp.IsStartupApp());
+                Assert.IsTrue(Ui.WaitFor(() => Ui.Balloon() == Resources.FirstRun, 5000), "no welcome");
                 Assert.IsTrue(Ui.Get<NotifyIcon>(form, "notifyIcon1").Visible);
                 Assert.IsFalse(form.Visible);
             }

@@ -83,6 +83,27 @@ namespace Sydavex.Snaptop.Tests
             Get<Button>(owner, button).PerformClick();
         }
 
+        /// <summary>The text of the balloon tip that shows, or null.</summary>
+        public static string Balloon()
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType().Name == "BalloonWindow" && form.Visible) return form.Text;
+            }
+            return null;
+        }
+
+        public static void CloseBalloons()
+        {
+            while (Balloon() != null)
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name == "BalloonWindow" && form.Visible) { form.Close(); break; }
+                }
+            }
+        }
+
         /// <summary>Runs a program, such as xdotool, to its end.</summary>
         public static void Run(string program, string arguments)
         {
