@@ -1,13 +1,11 @@
 #!/bin/sh
 # Starts Snaptop from bin/ (built by `make build`) on the stand-ins of stubs/:
-# under Xvfb when no display is set, with trayer as the system tray.
+# under a new Xvfb, with trayer as the system tray, when no display is set.
 cd "$(dirname "$0")/bin" || exit 1
 if [ -z "$DISPLAY" ]; then
   export DISPLAY=:42
   Xvfb "$DISPLAY" -screen 0 1024x768x24 -nolisten tcp &
   sleep 1
-fi
-if ! pgrep -x trayer >/dev/null; then
   trayer --edge top --align right --widthtype request --height 24 &
   sleep 1
 fi
