@@ -18,7 +18,7 @@ namespace Sydavex.Snaptop.Tests
         [SetUp]
         public void ShowWindow()
         {
-            snaptop = new SnaptopForm();
+            snaptop = NewSnaptop();
             window = new Form();
             window.FormBorderStyle = FormBorderStyle.None;
             window.StartPosition = FormStartPosition.Manual;
@@ -34,8 +34,6 @@ namespace Sydavex.Snaptop.Tests
         public void CloseWindows()
         {
             window.Dispose();
-            Ui.Get<Component>(snaptop, "globalEventProvider1").Dispose();
-            snaptop.Dispose();
         }
 
         static bool IsRed(Color c)

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -24,15 +23,8 @@ namespace Sydavex.Snaptop.Tests
             Settings.Default.ToEmailAddress = "you@example.org";
             Settings.Default.FromEmailAddress = "me@example.org";
             Settings.Default.MailServer = "localhost";
-            snaptop = new SnaptopForm();
+            snaptop = NewSnaptop();
             received.Length = 0;
-        }
-
-        [TearDown]
-        public void CloseForm()
-        {
-            Ui.Get<Component>(snaptop, "globalEventProvider1").Dispose();
-            snaptop.Dispose();
         }
 
         /// <summary>The test's own aiosmtpd on port 25, which prints each message.</summary>
@@ -51,6 +43,11 @@ namespace Sydavex.Snaptop.Tests
         string Received()
         {
             lock (received) return received.ToString();
+        }
+
+        int MessagesReceived()
+        {
+            return Received().Split(new[] { "MESSAGE FOLLOWS" }, StringSplitOptions.None).Length - 1;
         }
 
         void Mail()
@@ -134,7 +131,7 @@ namespace Sydavex.Snaptop.Tests
                 server.Kill();
             }
             string message = Received();
-            Assert.AreEqual(1, message.Split(new[] { "MESSAGE FOLLOWS" }, StringSplitOptions.None).Length - 1);
+            Assert.AreEqual(1, MessagesReceived());
             StringAssert.Contains("To: other@example.org", message);
             Assert.AreEqual("Look at this" + Environment.NewLine + Environment.NewLine + Resources.Credits, Body(message));
         }
@@ -160,7 +157,7 @@ namespace Sydavex.Snaptop.Tests
                 Assert.IsTrue(Ui.WaitFor(() => Ui.Balloon() == Resources.ScreenshotSent, 15000), "no sent balloon");
                 server.Kill();
             }
-            Assert.AreEqual(1, Received().Split(new[] { "MESSAGE FOLLOWS" }, StringSplitOptions.None).Length - 1);
+            Assert.AreEqual(1, MessagesReceived());
         }
 
         /// <summary>

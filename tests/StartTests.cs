@@ -13,24 +13,20 @@ namespace Sydavex.Snaptop.Tests
         [Test]
         public void FirstStartRegistersTheProgramAndLaterStartsDoNot()
         {
-            using (SnaptopForm form = new SnaptopForm())
-            {
-                form.Show();
-                Assert.IsTrue(Ui.WaitFor(() => !Settings.Default.FirstRun, 5000));
-                Assert.IsTrue(StartupApp.IsStartupApp());
-                Assert.IsTrue(Ui.WaitFor(() => Ui.Balloon() == Resources.FirstRun, 5000), "no welcome");
-                Assert.IsTrue(Ui.Get<NotifyIcon>(form, "notifyIcon1").Visible);
-                Assert.IsFalse(form.Visible);
-            }
+            SnaptopForm first = NewSnaptop();
+            first.Show();
+            Assert.IsTrue(Ui.WaitFor(() => !Settings.Default.FirstRun, 5000));
+            Assert.IsTrue(StartupApp.IsStartupApp());
+            Assert.IsTrue(Ui.WaitFor(() => Ui.Balloon() == Resources.FirstRun, 5000), "no welcome");
+            Assert.IsTrue(Ui.Get<NotifyIcon>(first, "notifyIcon1").Visible);
+            Assert.IsFalse(first.Visible);
             StartupApp.RemoveStartupApp();
             Settings.Default.Reload();
             Assert.IsFalse(Settings.Default.FirstRun, "FirstRun was not saved");
-            using (SnaptopForm form = new SnaptopForm())
-            {
-                form.Show();
-                Ui.WaitFor(() => !form.Visible, 5000);
-                Assert.IsFalse(StartupApp.IsStartupApp());
-            }
+            SnaptopForm later = NewSnaptop();
+            later.Show();
+            Ui.WaitFor(() => !later.Visible, 5000);
+            Assert.IsFalse(StartupApp.IsStartupApp());
         }
 
         [Test]
@@ -46,13 +42,12 @@ namespace Sydavex.Snaptop.Tests
                 for (int i = 0; i < cultures.Length; i++)
                 {
                     Settings.Default.Culture = cultures[i];
-                    using (SnaptopForm form = new SnaptopForm())
+                    SnaptopForm form = NewSnaptop();
                     using (ChoiceForm choice = new ChoiceForm())
                     {
                         Assert.AreEqual(menu[i], Ui.Get<ToolStripMenuItem>(form, "saveToolStripMenuItem").Text);
                         Assert.AreEqual(question[i], Ui.Get<Label>(choice, "questionLabel").Text);
                         Assert.AreEqual(sent[i], Resources.ScreenshotSent);
-                        Ui.Get<System.ComponentModel.Component>(form, "globalEventProvider1").Dispose();
                     }
                 }
             }
@@ -66,25 +61,23 @@ namespace Sydavex.Snaptop.Tests
         [Test]
         public void AboutShowsTheAssemblyData()
         {
-            using (SnaptopForm form = new SnaptopForm())
+            SnaptopForm form = NewSnaptop();
+            string text = null;
+            Ui.Answering<AboutBox>(about =>
             {
-                string text = null;
-                Ui.Answering<AboutBox>(about =>
-                {
-                    foreach (Control c in about.Controls) text += c.Text + "\n";
-                    about.Close();
-                }, () => Ui.Get<ToolStripMenuItem>(form, "aboutToolStripMenuItem").PerformClick());
-                StringAssert.Contains("Version 1.0.0.0", text);
-                StringAssert.Contains("Sydavex", text);
-                StringAssert.Contains("Copyright", text);
-                StringAssert.Contains("screenshots", text);
-            }
+                foreach (Control c in about.Controls) text += c.Text + "\n";
+                about.Close();
+            }, () => Ui.Get<ToolStripMenuItem>(form, "aboutToolStripMenuItem").PerformClick());
+            StringAssert.Contains("Version 1.0.0.0", text);
+            StringAssert.Contains("Sydavex", text);
+            StringAssert.Contains("Copyright", text);
+            StringAssert.Contains("screenshots", text);
         }
 
         [Test]
         public void ExitClosesTheProgramAndRemovesTheIcon()
         {
-            SnaptopForm form = new SnaptopForm();
+            SnaptopForm form = NewSnaptop();
             form.Show();
             NotifyIcon icon = Ui.Get<NotifyIcon>(form, "notifyIcon1");
             Ui.Get<ToolStripMenuItem>(form, "exitToolStripMenuItem").PerformClick();
