@@ -197,6 +197,10 @@ public class SnaptopForm : Form{
         OpenImage(capture);
         break;
     }// end switch(action)
+    if(!global::Sydavex.Snaptop.Properties.Settings.Default.CopyToClipboard) {
+      // the clipboard may keep the capture itself
+      capture.Dispose();
+    }// end if
   }// end method
 
   private void EmailImage(Image capture) {
@@ -297,6 +301,7 @@ public class SnaptopForm : Form{
             formMessage.ShowDialog(ref bodyText, ref sendText);
           formMessage.Dispose();
           if(dlgResultMessage == DialogResult.Cancel) {
+            File.Delete(strPath);
             return;
           }//end if
         } else if(global::Sydavex.Snaptop.Properties.Settings
@@ -311,6 +316,7 @@ public class SnaptopForm : Form{
               "Snaptop",
               MessageBoxButtons.OK,
               MessageBoxIcon.Exclamation);
+            File.Delete(strPath);
             return;
           }//end if
         }// end if
@@ -381,7 +387,15 @@ public class SnaptopForm : Form{
           format = ImageFormat.Png;
           break;
       }// end switch(filter)
-      capture.Save(saveFileDialog1.FileName, format);
+      try {
+        capture.Save(saveFileDialog1.FileName, format);
+      } catch (Exception ex) {
+        MessageBox.Show(
+          ex.Message,
+          "Snaptop",
+          MessageBoxButtons.OK,
+          MessageBoxIcon.Hand);
+      }
     }// end if
     _saveDialogShown = false;
   }// end method
@@ -608,6 +622,7 @@ public class SnaptopForm : Form{
         "Snaptop",
         MessageBoxButtons.OK, 
         MessageBoxIcon.Hand);
+      File.Delete(filePath);
     }// end try/catch
   }// end method
 
@@ -657,7 +672,8 @@ public class SnaptopForm : Form{
      */
     try {
       if(global::Sydavex.Snaptop.Properties.Settings.Default.CopyToClipboard) {
-        Clipboard.SetImage(_capture);
+        // the clipboard takes calls from the form's (single-threaded) thread
+        Invoke((MethodInvoker)delegate { Clipboard.SetImage(_capture); });
       }// end if
     } catch { }
 
@@ -665,20 +681,23 @@ public class SnaptopForm : Form{
      *  Blocking operations
      */
     if(action == 0) {
-      Activate();
-      ChoiceForm formChoice = new ChoiceForm();
-      DialogResult choiceDialogResult = formChoice.ShowDialog(true);
-      formChoice.Dispose();
-      if(choiceDialogResult == DialogResult.Yes) {
-        // send
-        action = 2;
-      } else if(choiceDialogResult == DialogResult.No) {
-        // save
-        action = 1;
-      } else if(choiceDialogResult == DialogResult.Ignore) {
-        // view
-        action = 3;
-      }// end if
+      // forms are shown on the form's thread
+      Invoke((MethodInvoker)delegate {
+        Activate();
+        ChoiceForm formChoice = new ChoiceForm();
+        DialogResult choiceDialogResult = formChoice.ShowDialog(true);
+        formChoice.Dispose();
+        if(choiceDialogResult == DialogResult.Yes) {
+          // send
+          action = 2;
+        } else if(choiceDialogResult == DialogResult.No) {
+          // save
+          action = 1;
+        } else if(choiceDialogResult == DialogResult.Ignore) {
+          // view
+          action = 3;
+        }// end if
+      });
     }// end if
     // value to indicate which blocking action to take
     e.Result = action;
@@ -710,6 +729,10 @@ public class SnaptopForm : Form{
         OpenImage(_capture);
         break;
     }// end switch(action)
+    if(!global::Sydavex.Snaptop.Properties.Settings.Default.CopyToClipboard) {
+      // the clipboard may keep the capture itself
+      _capture.Dispose();
+    }// end if
   }// end method
 
   #region Windows Form Designer generated code

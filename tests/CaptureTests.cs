@@ -86,6 +86,20 @@ namespace Sydavex.Snaptop.Tests
         }
 
         [Test]
+        public void SaveToAnUnwritablePathTellsTheErrorAndSavesAgain()
+        {
+            SaveFileDialog dialog = Ui.Get<SaveFileDialog>(snaptop, "saveFileDialog1");
+            Action<string> save = file => Ui.Answering<Form>(form =>
+            {
+                Ui.Get<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Ui.Click(dialog, "openSaveButton");
+            }, () => Ui.Get<ToolStripMenuItem>(snaptop, "saveToolStripMenuItem").PerformClick());
+            Ui.AnsweringBox(box => box.DialogResult = DialogResult.OK, () => save("/proc/shot.png"));
+            save(Path.Combine(cache, "shot.png"));
+            Assert.AreEqual(1, CachedFiles().Length);
+        }
+
+        [Test]
         public void ViewPutsThePngInTheCacheAndOpensTheViewer()
         {
             Ui.Get<ToolStripMenuItem>(snaptop, "openToolStripMenuItem").PerformClick();
@@ -174,6 +188,7 @@ namespace Sydavex.Snaptop.Tests
         {
             string[] buttons = { "emailButton", "saveButton", "viewButton", "cancelButton" };
             int[] actions = { 2, 1, 3, 0 };
+            snaptop.Show();
             for (int i = 0; i < buttons.Length; i++)
             {
                 DoWorkEventArgs work = new DoWorkEventArgs(new KeyEventArgs(Keys.Snapshot));
@@ -190,6 +205,28 @@ namespace Sydavex.Snaptop.Tests
             snaptop.Show();
             Ui.Run("xdotool", "key ctrl+Print");
             Assert.IsTrue(Ui.WaitFor(() => CachedFiles().Length == 1, 10000), "no PNG from Ctrl+Print");
+            Viewers(cache);
+        }
+
+        [Test]
+        public void PrintScreenKeyAsksOnTheFormsThread()
+        {
+            // as under a debugger on Windows: a control touched from another thread throws
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                snaptop.Show();
+                Ui.Answering<Form>(form => Ui.Click((ChoiceForm)form, "viewButton"), () =>
+                {
+                    Ui.Run("xdotool", "key Print");
+                    Ui.WaitFor(() => CachedFiles().Length == 1, 10000);
+                });
+                Assert.AreEqual(1, CachedFiles().Length, "no PNG from Print");
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
             Viewers(cache);
         }
 
