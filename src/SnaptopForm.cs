@@ -129,15 +129,15 @@ public class SnaptopForm : Form{
   private String GetTempDir() {
     string strTempDir;
     try {
-      RegistryKey document =
+      RegistryKey key =
         Registry.CurrentUser.OpenSubKey(KEY_TEMP);
-      if(document == null) {
+      if(key == null) {
         // access to registry key was denied
         throw new UnauthorizedAccessException(
           global::Sydavex.Snaptop.Properties.Resources.RegReadError);
       }//end if
-      strTempDir = (String)document.GetValue(NAME_TEMP, 0);
-      document.Close();
+      strTempDir = (String)key.GetValue(NAME_TEMP, 0);
+      key.Close();
     } catch {
       throw;
     }// end try/catch
@@ -287,18 +287,18 @@ public class SnaptopForm : Form{
         // create temporary bitmap to file
         capture.Save(strPath, ImageFormat.Png);
 
-        // message body
-        string bodyText = global::Sydavex.Snaptop.Properties.Settings
+        // recipient and message body
+        string recipient = global::Sydavex.Snaptop.Properties.Settings
           .Default
           .ToEmailAddress;
-        string sendText = String.Format(
+        string message = String.Format(
           global::Sydavex.Snaptop.Properties.Resources.Body,
           global::Sydavex.Snaptop.Properties.Settings.Default.FromEmailAddress);
         DialogResult dlgResultMessage;
         if(global::Sydavex.Snaptop.Properties.Settings.Default.EnterMessage) {
           MessageForm formMessage = new MessageForm();
           dlgResultMessage = 
-            formMessage.ShowDialog(ref bodyText, ref sendText);
+            formMessage.ShowDialog(ref recipient, ref message);
           formMessage.Dispose();
           if(dlgResultMessage == DialogResult.Cancel) {
             File.Delete(strPath);
@@ -321,10 +321,10 @@ public class SnaptopForm : Form{
           }//end if
         }// end if
         // trail with program URI
-        sendText += Environment.NewLine + Environment.NewLine
+        message += Environment.NewLine + Environment.NewLine
           + global::Sydavex.Snaptop.Properties.Resources.Credits;
 
-        SendBitmapInEmail(sendText, bodyText, strPath);
+        SendBitmapInEmail(message, recipient, strPath);
 
       } catch(Exception ex) {
         MessageBox.Show(
@@ -450,7 +450,7 @@ public class SnaptopForm : Form{
   /// </summary>
   private Bitmap GetDesktopWindowCaptureAsBitmap(bool currentWindow) {
       Rectangle bounds = Rectangle.Empty;
-      Screen[] s = Screen.AllScreens;
+      Screen[] screens = Screen.AllScreens;
 
       if(currentWindow) {
         // capture just the foreground window
@@ -469,7 +469,7 @@ public class SnaptopForm : Form{
         bounds = new Rectangle(r.left, r.top, r.Width, r.Height);
       } else {
         // Union the capture area of all monitors
-        foreach(Screen m in s) {
+        foreach(Screen m in screens) {
           bounds = Rectangle.Union(bounds, m.Bounds);
         }// end foreach
       }//end if
@@ -491,7 +491,7 @@ public class SnaptopForm : Form{
         0, 0, bounds.Width - bounds.X, bounds.Height - bounds.Y);
 
       hDest = desktop.GetHdc();// the magic
-      foreach(Screen m in s) {
+      foreach(Screen m in screens) {
         hSrc = Win32.CreateDC(
           IntPtr.Zero, m.DeviceName, IntPtr.Zero, IntPtr.Zero);
         x = m.Bounds.X - bounds.X;
