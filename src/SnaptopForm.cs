@@ -237,7 +237,7 @@ public class SnaptopForm : Form{
         MessageBoxIcon.Hand);
       if(res == DialogResult.Yes) {
           SettingsForm formSettings = new SettingsForm(true);
-          res = formSettings.ShowDialog();
+          formSettings.ShowDialog();
       }// end if
       return;
     }// end if
@@ -252,7 +252,7 @@ public class SnaptopForm : Form{
           MessageBoxIcon.Hand);
         if(res == DialogResult.Yes) {
           SettingsForm formSettings = new SettingsForm(true);
-          res = formSettings.ShowDialog();
+          formSettings.ShowDialog();
         }// end if
         return;
       }// end if
@@ -458,13 +458,11 @@ public class SnaptopForm : Form{
         IntPtr hWnd = Win32.GetForegroundWindow();
         if(hWnd == IntPtr.Zero) {
           // error
-          Win32Exception e1 = new Win32Exception();
-          Trace.WriteLine(e1);
+          Trace.WriteLine(new Win32Exception());
         }
         if(!Win32.GetWindowRect(hWnd, ref r)) {
           // error
-          Win32Exception e2 = new Win32Exception();
-          Trace.WriteLine(e2);
+          Trace.WriteLine(new Win32Exception());
         }
         bounds = new Rectangle(r.left, r.top, r.Width, r.Height);
       } else {
@@ -481,7 +479,7 @@ public class SnaptopForm : Form{
       // Create a container image to hold all the monitors capture areas
       Bitmap bitmap = new Bitmap(bounds.Width, bounds.Height);
       Graphics desktop =
-        Graphics.FromImage((Image)bitmap);
+        Graphics.FromImage(bitmap);
 
       // Improve compositing speed because we're working in 32 bits per pixel
       desktop.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
@@ -502,8 +500,7 @@ public class SnaptopForm : Form{
           0x00CC0020u); // SRCCOPY
         if(!success) {
           // error
-          Win32Exception e3 = new Win32Exception();
-          Trace.WriteLine(e3);
+          Trace.WriteLine(new Win32Exception());
         }
         Win32.DeleteDC(hSrc);
       }// end foreach
@@ -717,7 +714,7 @@ public class SnaptopForm : Form{
     }// end if
 
     // get user's choice
-    action = (int)(e.Result);
+    action = (int)e.Result;
     switch(action) {
       case 1:
         SaveImage(_capture);
