@@ -45,7 +45,7 @@ namespace Sydavex.Snaptop
                 startWhenWindowsStartsCheckBox.Checked = false;
             }
 
-            _sc = new SymmetricCryptography<TripleDESCryptoServiceProvider>(
+            _crypto = new SymmetricCryptography<TripleDESCryptoServiceProvider>(
                 Program.CryptoKey, Program.CryptoIV);
 
             string[] actions = Resources.Actions.Split(';');
@@ -113,7 +113,7 @@ namespace Sydavex.Snaptop
             userNameTextBox.Text = Settings.Default.UserName;
             if (Settings.Default.Password.Length > 0)
             {
-                passwordTextBox.Text = _sc.Decrypt(Settings.Default.Password);
+                passwordTextBox.Text = _crypto.Decrypt(Settings.Default.Password);
             }
 
             if (_openEmailTab)
@@ -206,7 +206,7 @@ namespace Sydavex.Snaptop
             Settings.Default.UseAuthentication = authenticationCheckBox.Checked;
             Settings.Default.UseSSL = sslCheckBox.Checked;
             Settings.Default.UserName = userNameTextBox.Text;
-            Settings.Default.Password = _sc.Encrypt(passwordTextBox.Text);
+            Settings.Default.Password = _crypto.Encrypt(passwordTextBox.Text);
             Settings.Default.Save();
 
             this.Hide();
@@ -633,7 +633,7 @@ namespace Sydavex.Snaptop
 
         private static bool _initializing = true;
         private bool _openEmailTab;
-        private SymmetricCryptography<TripleDESCryptoServiceProvider> _sc;
+        private SymmetricCryptography<TripleDESCryptoServiceProvider> _crypto;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.TabControl tabControl1;
